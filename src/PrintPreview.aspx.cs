@@ -17,6 +17,11 @@ using System.Runtime.CompilerServices;
 
 public partial class Assessment_PrintPreview : System.Web.UI.Page
 {
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        LoadPatientAssessment();
+    }
+
     /// <summary>
     /// Builds the printable assessment by loading the PatientAssessment.html template, filling its
     /// hospital and patient placeholders, building one HTML block for "[Details]" and putting the
@@ -175,7 +180,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 // The VB string compare here is case-sensitive, so only an exact "Y" shows Yes. A
                 // lower-case "y", a null or any other value shows No. The same rule applies to
                 // every Yes/No flag below.
-                strDetails.AppendLine("<td>" + (Strings.Compare(Conversions.ToString(objDto.VENTILATOR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.VENTILATOR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -197,7 +202,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Mediclaim Cashless Case</td>");
-                strDetails.AppendLine("<td style='word-break: break-all;white-space: pre-wrap;color:black;' >" + (Strings.Compare(Conversions.ToString(objDto.MEDICASHLESS), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td style='word-break: break-all;white-space: pre-wrap;color:black;' >" + (Operators.CompareString(Conversions.ToString(objDto.MEDICASHLESS), "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -227,7 +232,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Special Investigation</td>");
-                strDetails.AppendLine("<td>" + (Strings.Compare(Conversions.ToString(objDto.SPECIALINVESTIGATION), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.SPECIALINVESTIGATION), "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -433,7 +438,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Corporate Credit</td>");
-                strDetails.AppendLine("<td>" + (Strings.Compare(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -443,7 +448,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 // The letter number row appears only for corporate credit cases that pass the same
                 // exact "Y" test as the Yes/No cell above it.
-                if (Strings.Compare(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0)
+                if (Operators.CompareString(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0)
                 {
                     strDetails.AppendLine("    <tr>");
                     strDetails.AppendLine("   <td style='width:49%;' >LetterNo</td>");
@@ -452,7 +457,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 }
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Insurance</td>");
-                strDetails.AppendLine("<td>" + (Strings.Compare(Conversions.ToString(objDto.PAYINSURANCE), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.PAYINSURANCE), "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -630,7 +635,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("<td style='vertical-align:top;'>");
                 // The status reads Pending only when ASSESSMENTPENDING is exactly "Y". Any other
                 // value, including null, prints Completed.
-                if (Strings.Compare(Conversions.ToString(objDto.ASSESSMENTPENDING), "Y", false) == 0) { strDetails.AppendLine("<b>Pending"); } else { strDetails.AppendLine("<b>Completed"); }
+                if (Operators.CompareString(Conversions.ToString(objDto.ASSESSMENTPENDING), "Y", false) == 0) { strDetails.AppendLine("<b>Pending"); } else { strDetails.AppendLine("<b>Completed"); }
                 strDetails.AppendLine("</b>");
                 strDetails.AppendLine("</td></tr>");
 
@@ -638,7 +643,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("</td>");
                 strDetails.AppendLine("<td style='vertical-align:top;'>");
                 // The status reads Final only for an exact "Y". Anything else prints Not.
-                if (Strings.Compare(objDto.FINAL_ASSESSMENT, "Y", false) == 0) { strDetails.AppendLine("<b>Final"); } else { strDetails.AppendLine("<b>Not"); }
+                if (Operators.CompareString(objDto.FINAL_ASSESSMENT, "Y", false) == 0) { strDetails.AppendLine("<b>Final"); } else { strDetails.AppendLine("<b>Not"); }
                 strDetails.AppendLine("</b>");
                 strDetails.AppendLine("</td></tr>");
                 strDetails.AppendLine("</tr></table>");
@@ -730,5 +735,18 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
             gen.AddToLogFile("Method : " + System.Reflection.MethodBase.GetCurrentMethod().Name + " , Exception: " + ex.Message + " Exception Path : " + HttpContext.Current.Request.RawUrl, ex, "", "");
         }
 
+    }
+
+    /// <summary>
+    /// Fills the template's patient placeholders from the patient of the assessment that PAssNo
+    /// names for the session's hospital. With no such assessment they become empty.
+    /// </summary>
+    private void PatientDetails(ref string TempStr)
+    {
+        DataTable Dt = new InPatientBLL().GetPatientDetails(Convert.ToString(Request["PAssNo"]), Session["HoCode"].ToString().Trim());
+        foreach (DataColumn dc in Dt.Columns)
+        {
+            TempStr = TempStr.Replace("[" + dc.ColumnName + "]", Dt.Rows.Count > 0 ? HttpUtility.HtmlEncode(Convert.ToString(Dt.Rows[0][dc])) : "");
+        }
     }
 }
