@@ -488,7 +488,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 {
                     strDetails.AppendLine("<br/><h2 class='PrintSubTitle' style='color:rgba(0, 0, 0, 0.81) !important;'>Room Details</h2>");
                     strDetails.AppendLine("<table class='TableData' style='width:90%;padding-left: 29px;'>");
-                    strDetails.AppendLine("<tr ><td style='width:5px;'></td><td  colspan='3' style='margin-left:-37px;' class='PrintSubTitle'>Investigation Details</td><td>&nbsp;</td></tr>");
+                    strDetails.AppendLine("<tr ><td style='width:5px;'></td><td  colspan='3' style='margin-left:-37px;' class='PrintSubTitle'>Room Details</td><td>&nbsp;</td></tr>");
                     strDetails.AppendLine("<tr>");
                     strDetails.AppendLine("<td class='TableHead' align='left' style='width:5px;'>Sl No.</td>");
                     strDetails.AppendLine("<td class='TableHead' align='left' >Room Detail</td>");
@@ -629,7 +629,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("</td>");
                 strDetails.AppendLine("<td style='vertical-align:top;'>");
                 strDetails.AppendLine(" <table class='TableData' style='width:100%;'>");
-                strDetails.AppendLine("<table><tr><td  class='TableData' style='color:black;' >Remarks</td><td style='word-break: break-all;white-space: pre-wrap;color:black;' class='TableData' >" + HttpUtility.HtmlEncode(objDto.REMARKS) + "</td>");
+                strDetails.AppendLine("<tr><td  class='TableData' style='color:black;' >Remarks</td><td style='word-break: break-all;white-space: pre-wrap;color:black;' class='TableData' >" + HttpUtility.HtmlEncode(objDto.REMARKS) + "</td>");
                 strDetails.AppendLine("<tr></br><td style='vertical-align:top;'>Assessment Complete Status");
                 strDetails.AppendLine("</td>");
                 strDetails.AppendLine("<td style='vertical-align:top;'>");
