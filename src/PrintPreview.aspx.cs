@@ -30,25 +30,14 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
     /// </summary>
     private void LoadPatientAssessment()
     {
-        List<AssessmentInvestigationDto> lstAssInvest = new List<AssessmentInvestigationDto>();
-        List<AssessmentRoomsDto> lstAssroom = new List<AssessmentRoomsDto>();
-        List<AssessmentSurgeryDto> lstAssSurgery = new List<AssessmentSurgeryDto>();
         Criteria objCriteria = new Criteria();
-        DataTable Dt = new DataTable();
 
         string TempStr = "";
         PAssessmentBLL objBll;
         PAssessmentDto objDto;
         StringBuilder strDetails = new StringBuilder();
         objBll = new PAssessmentBLL();
-        objDto = new PAssessmentDto();
-        objCriteria = new Criteria();
-        lstAssSurgery = new List<AssessmentSurgeryDto>();
-        lstAssInvest = new List<AssessmentInvestigationDto>();
-        lstAssroom = new List<AssessmentRoomsDto>();
 
-
-        strDetails.Append("");
         try
         {
 
@@ -267,11 +256,10 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                     strDetails.AppendLine("<td class='TableHead' align='right' >Total Amount</td>");
                     strDetails.AppendLine("</tr>");
 
-                    lstAssSurgery = objDto.AssSurgeryDtoList;
                     // Serial numbers restart at 1 for each table, because intsno is shared by the
                     // surgery, investigation and room loops.
                     intsno = 1;
-                    foreach (AssessmentSurgeryDto asd in lstAssSurgery)
+                    foreach (AssessmentSurgeryDto asd in objDto.AssSurgeryDtoList)
                     {
                         SurgeryAmount += asd.AnesthesiaCharge;
                         surgeryBalenceAmount += asd.SurgeryBalenceAmount;
@@ -309,9 +297,8 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                     strDetails.AppendLine("<td class='TableHead' align='right' >Rate</td>");
                     strDetails.AppendLine("</tr>");
 
-                    lstAssInvest = objDto.AssInvestDtoList;
                     intsno = 1;
-                    foreach (AssessmentInvestigationDto ai in lstAssInvest)
+                    foreach (AssessmentInvestigationDto ai in objDto.AssInvestDtoList)
                     {
                         strDetails.AppendLine("<tr>");
                         strDetails.AppendLine("<td class='TableData'>" + Conversions.ToString(intsno) + "</td>");
@@ -329,11 +316,10 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 InPatientBLL objInPatientBLL;
                 objInPatientBLL = new InPatientBLL();
-                Dt = new DataTable();
                 // Diagnoses are looked up by the patient number, not by the assessment, so the
                 // printout lists that patient's diagnoses through this lookup rather than only
                 // ones tied to this assessment.
-                Dt = objInPatientBLL.GetNSDiagnosisList(objDto.Pt_No);
+                DataTable Dt = objInPatientBLL.GetNSDiagnosisList(objDto.Pt_No);
 
 
                 if (Dt.Rows.Count > 0)
@@ -496,9 +482,8 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                     strDetails.AppendLine("<td class='TableHead' align='right'>Rate</td>");
                     strDetails.AppendLine("</tr>");
 
-                    lstAssroom = objDto.AssRoomDtoList;
                     intsno = 1;
-                    foreach (AssessmentRoomsDto ar in lstAssroom)
+                    foreach (AssessmentRoomsDto ar in objDto.AssRoomDtoList)
                     {
                         strDetails.AppendLine("<tr>");
                         strDetails.AppendLine("<td class='TableData'>" + Conversions.ToString(intsno) + "</td>");
@@ -517,7 +502,6 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 // present. Its value is never read, so even an empty value turns this on.
                 if ((Request["WithAll"] != null))
                 {
-                    dtOpcon = new DataTable();
                     // dtOpcon is reused here after the scheme lookup and is filled again from the
                     // saved rates of this assessment code.
                     dtOpcon = objBll.GetSavedAllRomCategoryWiseRateDetails(objDto.AssessmentCode);
