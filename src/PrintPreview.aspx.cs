@@ -49,8 +49,8 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
             // sit in that folder under the site root. A missing file throws inside the try, which
             // means it is only logged.
             var strPath = Server.MapPath("~") + @"\html\";
-            var di = new System.IO.FileInfo(strPath + "PatientAssessment" + ".html");
-            var re = di.OpenText();
+            var fi = new System.IO.FileInfo(strPath + "PatientAssessment" + ".html");
+            var re = fi.OpenText();
             // The file text is HTML-decoded before any placeholder is replaced, so entities
             // written in the template arrive as literal characters. Values inserted later are
             // encoded one at a time and are not decoded again.
@@ -58,11 +58,11 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
             re.Close();
 
 
-            GenFunction objE = new GenFunction();
+            GenFunction objGen = new GenFunction();
             // Hospital and patient details go into the template first. The "[Details]" placeholder
             // is replaced last, so anything these helpers write is not overwritten by the
             // assessment block.
-            objE.HospitalInformation(ref TempStr, "");
+            objGen.HospitalInformation(ref TempStr, "");
             PatientDetails(ref TempStr);
 
             #endregion
@@ -236,9 +236,8 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 // These three totals are added up over the surgery rows and used later in the
                 // estimate section. They stay 0 when there are no surgeries, so those estimate
-                // lines then print 0.00. SurgeryAmount holds the anesthesia charges, not the
-                // surgery fee.
-                double SurgeryAmount = 0, surgeryBalenceAmount = 0, TheatreCharge = 0;
+                // lines then print 0.00.
+                double AnesthesiaCharge = 0, surgeryBalenceAmount = 0, TheatreCharge = 0;
                 int intsno = 0;
                 // The surgery table is drawn only when the list is non-null and has at least one
                 // row. An empty list adds no header either.
@@ -261,7 +260,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                     intsno = 1;
                     foreach (AssessmentSurgeryDto asd in objDto.AssSurgeryDtoList)
                     {
-                        SurgeryAmount += asd.AnesthesiaCharge;
+                        AnesthesiaCharge += asd.AnesthesiaCharge;
                         surgeryBalenceAmount += asd.SurgeryBalenceAmount;
                         TheatreCharge += asd.TheatreCharge;
                         strDetails.AppendLine("<tr>");
@@ -545,7 +544,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("   <td style='width:49%;' >  Anesthesia Charges </td>");
                 // Conversion.Val is applied to numbers that are already doubles. Here it only goes
                 // through the numeric conversion before the "0.00" format.
-                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(Conversion.Val(SurgeryAmount), "0.00") + "</b> </td>");
+                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(Conversion.Val(AnesthesiaCharge), "0.00") + "</b> </td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
