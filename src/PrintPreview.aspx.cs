@@ -9,11 +9,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Cylaza.Sysatro.CAS.Core;
 using Cylaza.Sysatro.CAS.Domain;
-using System.Resources;
 using System.Globalization;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using System.Runtime.CompilerServices;
 
 public partial class Assessment_PrintPreview : System.Web.UI.Page
 {
@@ -169,7 +167,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 // The VB string compare here is case-sensitive, so only an exact "Y" shows Yes. A
                 // lower-case "y", a null or any other value shows No. The same rule applies to
                 // every Yes/No flag below.
-                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.VENTILATOR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(objDto.VENTILATOR, "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -191,7 +189,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Mediclaim Cashless Case</td>");
-                strDetails.AppendLine("<td style='word-break: break-all;white-space: pre-wrap;color:black;' >" + (Operators.CompareString(Conversions.ToString(objDto.MEDICASHLESS), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td style='word-break: break-all;white-space: pre-wrap;color:black;' >" + (Operators.CompareString(objDto.MEDICASHLESS, "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -221,7 +219,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Special Investigation</td>");
-                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.SPECIALINVESTIGATION), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(objDto.SPECIALINVESTIGATION, "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -241,7 +239,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 int intsno = 0;
                 // The surgery table is drawn only when the list is non-null and has at least one
                 // row. An empty list adds no header either.
-                if ((!(objDto.AssSurgeryDtoList == null)) && objDto.AssSurgeryDtoList.Count > 0)
+                if (objDto.AssSurgeryDtoList != null && objDto.AssSurgeryDtoList.Count > 0)
                 {
                     strDetails.AppendLine("<br/><h2 class='PrintSubTitle' style='color:rgba(0, 0, 0, 0.81) !important;'>Surgery</h2>");
                     strDetails.AppendLine("<table class='TableData' style='width:90%;padding-left: 29px;'>");
@@ -285,7 +283,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 }
                 // The investigation table follows the same rule as surgeries: it is drawn only for
                 // a non-null list with at least one row.
-                if ((!(objDto.AssInvestDtoList == null)) && objDto.AssInvestDtoList.Count > 0)
+                if (objDto.AssInvestDtoList != null && objDto.AssInvestDtoList.Count > 0)
                 {
                     strDetails.AppendLine("<br/><h2 class='PrintSubTitle' style='color:rgba(0, 0, 0, 0.81) !important;'>Investigation(if any)</h2>");
                     strDetails.AppendLine("<table class='TableData' style='width:90%;padding-left: 29px;'>");
@@ -423,7 +421,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Corporate Credit</td>");
-                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(objDto.PAYCORPCR, "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -433,16 +431,16 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 // The letter number row appears only for corporate credit cases that pass the same
                 // exact "Y" test as the Yes/No cell above it.
-                if (Operators.CompareString(Conversions.ToString(objDto.PAYCORPCR), "Y", false) == 0)
+                if (Operators.CompareString(objDto.PAYCORPCR, "Y", false) == 0)
                 {
                     strDetails.AppendLine("    <tr>");
                     strDetails.AppendLine("   <td style='width:49%;' >LetterNo</td>");
-                    strDetails.AppendLine("<td>" + HttpUtility.HtmlEncode(Convert.ToString(objDto.LetterNo)) + "</td>");
+                    strDetails.AppendLine("<td>" + HttpUtility.HtmlEncode(objDto.LetterNo) + "</td>");
                     strDetails.AppendLine("</tr>");
                 }
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >Insurance</td>");
-                strDetails.AppendLine("<td>" + (Operators.CompareString(Conversions.ToString(objDto.PAYINSURANCE), "Y", false) == 0 ? "Yes" : "No") + "</td>");
+                strDetails.AppendLine("<td>" + (Operators.CompareString(objDto.PAYINSURANCE, "Y", false) == 0 ? "Yes" : "No") + "</td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
@@ -469,7 +467,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 // Unlike the surgery and investigation sections, room details need only a non-null
                 // list. An empty list still prints the heading and the column headers with no
                 // rows.
-                if (!(objDto.AssRoomDtoList == null))
+                if (objDto.AssRoomDtoList != null)
                 {
                     strDetails.AppendLine("<br/><h2 class='PrintSubTitle' style='color:rgba(0, 0, 0, 0.81) !important;'>Room Details</h2>");
                     strDetails.AppendLine("<table class='TableData' style='width:90%;padding-left: 29px;'>");
@@ -499,12 +497,12 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 // The all-category rates are printed only when the WithAll query parameter is
                 // present. Its value is never read, so even an empty value turns this on.
-                if ((Request["WithAll"] != null))
+                if (Request["WithAll"] != null)
                 {
                     // dtOpcon is reused here after the scheme lookup and is filled again from the
                     // saved rates of this assessment code.
                     dtOpcon = objBll.GetSavedAllRomCategoryWiseRateDetails(objDto.AssessmentCode);
-                    if ((dtOpcon.Rows.Count > 0))
+                    if (dtOpcon.Rows.Count > 0)
                     {
                         strDetails.AppendLine("<br/><h2  class='PrintSubTitle'> All Room category  rates</h2>");
                         strDetails.AppendLine("<br/><table  class='TableData'  style='width:82%;padding-left: 29px;'>");
@@ -542,19 +540,17 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >  Anesthesia Charges </td>");
-                // Conversion.Val is applied to numbers that are already doubles. Here it only goes
-                // through the numeric conversion before the "0.00" format.
-                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(Conversion.Val(AnesthesiaCharge), "0.00") + "</b> </td>");
+                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(AnesthesiaCharge, "0.00") + "</b> </td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >  Theatre Charges </td>");
-                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(Conversion.Val(TheatreCharge), "0.00") + "</b> </td>");
+                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(TheatreCharge, "0.00") + "</b> </td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr>");
                 strDetails.AppendLine("   <td style='width:49%;' >  Surgery Amount </td>");
-                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(Conversion.Val(surgeryBalenceAmount), "0.00") + "</b> </td>");
+                strDetails.AppendLine("<td align='right' ><b>" + Strings.Format(surgeryBalenceAmount, "0.00") + "</b> </td>");
                 strDetails.AppendLine("</tr>");
 
                 strDetails.AppendLine("    <tr style='background-color: #DEDEDE;'>");
@@ -618,7 +614,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("<td style='vertical-align:top;'>");
                 // The status reads Pending only when ASSESSMENTPENDING is exactly "Y". Any other
                 // value, including null, prints Completed.
-                if (Operators.CompareString(Conversions.ToString(objDto.ASSESSMENTPENDING), "Y", false) == 0) { strDetails.AppendLine("<b>Pending"); } else { strDetails.AppendLine("<b>Completed"); }
+                if (Operators.CompareString(objDto.ASSESSMENTPENDING, "Y", false) == 0) { strDetails.AppendLine("<b>Pending"); } else { strDetails.AppendLine("<b>Completed"); }
                 strDetails.AppendLine("</b>");
                 strDetails.AppendLine("</td></tr>");
 
@@ -668,7 +664,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
                 strDetails.AppendLine("&nbsp;");
                 // The chosen room category is put into the signed declaration in proper case and
                 // HTML-encoded, matching the category placed in the template header.
-                strDetails.AppendLine("" + HttpUtility.HtmlEncode(Strings.StrConv(objDto.ROOMCATEGORY, Microsoft.VisualBasic.VbStrConv.ProperCase, 0)) + "");
+                strDetails.AppendLine(HttpUtility.HtmlEncode(Strings.StrConv(objDto.ROOMCATEGORY, Microsoft.VisualBasic.VbStrConv.ProperCase, 0)));
 
                 strDetails.AppendLine("                          <div style='position: relative; float: left; margin-left: 2px;'>");
                 strDetails.AppendLine("                              accommodation</div>");
@@ -726,7 +722,7 @@ public partial class Assessment_PrintPreview : System.Web.UI.Page
     /// </summary>
     private void PatientDetails(ref string TempStr)
     {
-        DataTable Dt = new InPatientBLL().GetPatientDetails(Convert.ToString(Request["PAssNo"]), Session["HoCode"].ToString().Trim());
+        DataTable Dt = new InPatientBLL().GetPatientDetails(Request["PAssNo"], Session["HoCode"].ToString().Trim());
         foreach (DataColumn dc in Dt.Columns)
         {
             TempStr = TempStr.Replace("[" + dc.ColumnName + "]", Dt.Rows.Count > 0 ? HttpUtility.HtmlEncode(Convert.ToString(Dt.Rows[0][dc])) : "");
